@@ -85,6 +85,18 @@ namespace EngineInterfaceConfigNet
             PortName.SelectedIndex = 0;
         }
 
+        private void Connect(uint port, int baudRate)
+        {
+            // The callbacks are registered before the port is opened, so the gateway's startup
+            // status and the first frames reach the form. The delegates are kept in fields so
+            // they stay alive while the library holds them.
+            RxCallback = new Callback(N2kRxCallbackHandler);
+            ResponseReceivedDelegate = new Decode.Callback(ResponseReceived);
+            NMEA2K.SetRxCallback(ActiHandle, RxCallback, new IntPtr(0));
+            Decode.SetCallback(ActiHandle, ResponseReceivedDelegate, new IntPtr(0));
+            Error = AComms.Open(ActiHandle, port, baudRate);
+        }
+
         private void Disconnect()
         {
             // A handle of 0 is taken to mean no gateway session exists, so there is nothing to
