@@ -1,6 +1,7 @@
 // Stand-in for the USB gateway and the NMEA 2000 bus behind it (see Api.cs). A handle opened
-// on a port joins that port's bus: what the PC writes goes to the bus's nodes, and what the nodes
-// send is queued for each open handle and announced, frame by frame, on the handle's own thread.
+// on a port joins that port's bus: what the PC writes goes to the bus's nodes (Nodes.cs), the
+// gateway's own node and the rudder sensor, and what the nodes send is queued for each open
+// handle and announced, frame by frame, on the handle's own thread.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -185,6 +186,21 @@ namespace ActisenseComms.API
 
         private readonly List<Handle> handles = new List<Handle>();
         private readonly Stopwatch clock = Stopwatch.StartNew();
+        private readonly Node[] nodes;
+
+        private Bus()
+        {
+            nodes = new Node[] { new Node(this, 0, 273, 25, 130, "NGT-1"), new RudderSensor(this) };
+        }
+
+        public bool HasListeners
+        {
+            get
+            {
+                lock (handles)
+                    return handles.Count > 0;
+            }
+        }
 
         public static Bus ForPort(uint port)
         {
@@ -211,6 +227,8 @@ namespace ActisenseComms.API
 
         public void FromPc(NMEA2K.N2KMsg_s frame)
         {
+            foreach (Node node in nodes)
+                node.Hear(frame);
         }
 
         /// <summary>
