@@ -843,7 +843,7 @@ namespace EngineInterfaceConfigNet
 
         private static readonly Dictionary<int, string> DeviceClassNames = new Dictionary<int, string>
         {
-            { 10, "Electrical Distribution" },
+            { 10, "System tools" },
             { 20, "Safety Systems" },
             { 25, "Internetwork Device" },
             { 30, "Electrical Distribution" },
