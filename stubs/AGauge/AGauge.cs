@@ -88,8 +88,9 @@ namespace System.Windows.Forms
 
         private void DrawScaleLine(Graphics g, float scaleValue, Color color, int width, int inner, int outer)
         {
+            float angle = AngleOf(scaleValue);
             using (Pen pen = new Pen(color, width))
-                g.DrawLine(pen, PointAt(AngleOf(scaleValue), inner), PointAt(AngleOf(scaleValue), outer));
+                g.DrawLine(pen, PointAt(angle, inner), PointAt(angle, outer));
         }
 
         protected override void OnPaint(PaintEventArgs e)
