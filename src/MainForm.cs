@@ -80,9 +80,9 @@ namespace EngineInterfaceConfigNet
         public void InitializeSerialPort()
         {
             UpdatePortList();
-            // Index 0 is chosen without checking the list. With no ports enumerated, setting
-            // SelectedIndex to 0 throws ArgumentOutOfRangeException.
-            PortName.SelectedIndex = 0;
+            // The first port is selected when any is enumerated; with none the list stays empty.
+            if (PortName.Items.Count > 0)
+                PortName.SelectedIndex = 0;
         }
 
         private void Connect(uint port, int baudRate)
@@ -310,8 +310,7 @@ namespace EngineInterfaceConfigNet
                     // port's combo selection is left alone.
                     if (header.dbcc_devicetype == DBT_DEVTYP_PORT && !Connected)
                     {
-                        UpdatePortList();
-                        PortName.SelectedIndex = 0;
+                        InitializeSerialPort();
                     }
                 }
                 else if (eventType == DBT_DEVICEREMOVECOMPLETE)
@@ -329,15 +328,13 @@ namespace EngineInterfaceConfigNet
                             {
                                 Disconnect();
                                 Connected = false;
-                                UpdatePortList();
-                                PortName.SelectedIndex = 0;
+                                InitializeSerialPort();
                                 ConnectButton.Text = "Connect";
                             }
                         }
                         else
                         {
-                            UpdatePortList();
-                            PortName.SelectedIndex = 0;
+                            InitializeSerialPort();
                         }
                     }
                 }

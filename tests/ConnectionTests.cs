@@ -1,5 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,6 +11,8 @@ namespace EngineInterfaceConfigNet.Tests
 {
     public class ConnectionTests
     {
+        private static readonly string PortsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ports.txt");
+
         [Fact]
         public void StartListsTheGatewayPortsWithTheFirstSelected()
         {
@@ -57,6 +63,81 @@ namespace EngineInterfaceConfigNet.Tests
                 Assert.Equal("Verbinden", driver.Text("ConnectButton"));
                 Assert.True(ports.Enabled);
                 Assert.False(driver.Control<Button>("buttonSelectDevice").Enabled);
+            }
+        }
+
+        [Fact]
+        public void NoPortAtStartOpensTheWindowAndConnectFails()
+        {
+            string shipped = File.ReadAllText(PortsFile);
+            try
+            {
+                File.WriteAllText(PortsFile, "# no gateway port\n");
+                using (FormDriver driver = new FormDriver())
+                {
+                    Assert.True(driver.Form.Visible);
+                    Assert.Empty(driver.Control<ComboBox>("PortName").Items);
+                    driver.Click("ConnectButton");
+                    Assert.True(driver.WaitFor(() => driver.Messages.Count == 1));
+                    Assert.Equal("Oops something went wrong :-)", driver.Messages[0]);
+                    Assert.Equal("Verbinden", driver.Text("ConnectButton"));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(PortsFile, shipped);
+            }
+        }
+
+        [Fact]
+        public void PortChangesAsWindowsReportsThem()
+        {
+            string shipped = File.ReadAllText(PortsFile);
+            try
+            {
+                using (FormDriver driver = new FormDriver())
+                {
+                    ComboBox ports = driver.Control<ComboBox>("PortName");
+                    File.WriteAllText(PortsFile, shipped + "6 Available USB Serial Port (plugged in)\n");
+                    PortBroadcast(driver.Form, MainForm.DBT_DEVICEARRIVAL, "COM6");
+                    Assert.Equal("COM6: USB Serial Port (plugged in)", ports.Items[3].ToString());
+
+                    driver.Click("ConnectButton");
+                    Assert.Equal("Disconnect", driver.Text("ConnectButton"));
+                    PortBroadcast(driver.Form, MainForm.DBT_DEVICEREMOVECOMPLETE, "COM3");
+                    Assert.Equal("Connect", driver.Text("ConnectButton"));
+
+                    File.WriteAllText(PortsFile, "");
+                    PortBroadcast(driver.Form, MainForm.DBT_DEVICEREMOVECOMPLETE, "COM6");
+                    Assert.Empty(ports.Items);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(PortsFile, shipped);
+            }
+        }
+
+        /// <summary>
+        /// Windows' part: a WM_DEVICECHANGE whose LParam points at a DEV_BROADCAST_PORT, the
+        /// 12-byte header (size, device type 3, reserved) followed by the port name in UTF-16.
+        /// </summary>
+        private static void PortBroadcast(MainForm form, int eventType, string portName)
+        {
+            byte[] broadcast = new byte[12 + 2 * 256];
+            BitConverter.GetBytes(broadcast.Length).CopyTo(broadcast, 0);
+            BitConverter.GetBytes(MainForm.DBT_DEVTYP_PORT).CopyTo(broadcast, 4);
+            Encoding.Unicode.GetBytes(portName).CopyTo(broadcast, 12);
+            IntPtr lParam = Marshal.AllocHGlobal(broadcast.Length);
+            try
+            {
+                Marshal.Copy(broadcast, 0, lParam, broadcast.Length);
+                Message message = Message.Create(form.Handle, MainForm.WM_DEVICECHANGE, new IntPtr(eventType), lParam);
+                typeof(MainForm).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { message });
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(lParam);
             }
         }
     }
