@@ -321,10 +321,10 @@ namespace EngineInterfaceConfigNet
                         if (Connected)
                         {
                             // The broadcast is read again as a port structure to get the port
-                            // name. That name is matched against the "COMn: name" text of the open
-                            // port.
+                            // name. That name is matched against the "COMn" before the colon in
+                            // the "COMn: name" text of the open port.
                             DEV_BROADCAST_PORT port = (DEV_BROADCAST_PORT)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_PORT));
-                            if (CurrentSerialPort.ToString().Contains(port.dbcc_name))
+                            if (CurrentSerialPort.ToString().StartsWith(port.dbcc_name + ":"))
                             {
                                 Disconnect();
                                 Connected = false;
@@ -1075,41 +1075,48 @@ namespace EngineInterfaceConfigNet
 
         /// <summary>
         /// A read request is sent and MessageAvailable is polled every 10 ms, up to 200 times,
-        /// which is about 2 s. The returned value is whatever EEpromValue holds when polling stops.
+        /// which is about 2 s. The returned value is that of the reply for this address, or 255
+        /// when none arrives.
         /// </summary>
         private async Task<byte> ReadByteTask(byte Address)
         {
+            // A reply left from an earlier request is dropped, so it cannot take this one's place.
+            Globals.MessageAvailable = false;
             SendGroupFunctionReadEeprom(Address);
-            // If no reply arrives the loop just ends, and the last EEpromValue is returned. The
-            // select handler sets that to 255 beforehand, so a silent device reads as 255.
+            byte value = 255;
             for (int i = 0; i < 200; i++)
             {
                 await Task.Delay(10);
-                if (Globals.MessageAvailable)
+                if (Globals.MessageAvailable && Globals.EEpromAddress == Address)
+                {
+                    value = Globals.EEpromValue;
                     break;
+                }
+                // A reply for another address is dropped, and the next one is waited for.
+                Globals.MessageAvailable = false;
             }
             // The flag is cleared so the next reply can be taken by the UPDATE handler for the
             // following request.
             Globals.MessageAvailable = false;
-            return Globals.EEpromValue;
+            return value;
         }
 
         private async Task<bool> WriteByteTask(byte Address, byte Value)
         {
-            // The flag is set before sending, which makes the receive handler ignore any
-            // group-function reply to this write. The loop therefore sees the flag on its first
-            // pass, and the result does not depend on the device's answer.
-            Globals.MessageAvailable = true;
+            // The flag is cleared before sending, so the device's reply to this write is taken
+            // here and not left for the next read. The result is true once that reply arrives.
+            Globals.MessageAvailable = false;
             bool TimeOut = false;
             SendGroupFunctionWriteEeprom(Address, Value);
             for (int i = 0; i < 50; i++)
             {
                 await Task.Delay(5);
-                if (Globals.MessageAvailable)
+                if (Globals.MessageAvailable && Globals.EEpromAddress == Address)
                 {
                     TimeOut = true;
                     break;
                 }
+                Globals.MessageAvailable = false;
             }
             Globals.MessageAvailable = false;
             return TimeOut;

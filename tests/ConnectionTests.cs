@@ -120,14 +120,15 @@ namespace EngineInterfaceConfigNet.Tests
 
         /// <summary>
         /// Windows' part: a WM_DEVICECHANGE whose LParam points at a DEV_BROADCAST_PORT, the
-        /// 12-byte header (size, device type 3, reserved) followed by the port name in UTF-16.
+        /// 12-byte header (size, device type 3, reserved) followed by the port name in the
+        /// system's default character set, UTF-16 on Windows, as the form reads it.
         /// </summary>
         private static void PortBroadcast(MainForm form, int eventType, string portName)
         {
-            byte[] broadcast = new byte[12 + 2 * 256];
+            byte[] broadcast = new byte[12 + Marshal.SystemDefaultCharSize * 256];
             BitConverter.GetBytes(broadcast.Length).CopyTo(broadcast, 0);
             BitConverter.GetBytes(MainForm.DBT_DEVTYP_PORT).CopyTo(broadcast, 4);
-            Encoding.Unicode.GetBytes(portName).CopyTo(broadcast, 12);
+            (Marshal.SystemDefaultCharSize == 2 ? Encoding.Unicode : Encoding.UTF8).GetBytes(portName).CopyTo(broadcast, 12);
             IntPtr lParam = Marshal.AllocHGlobal(broadcast.Length);
             try
             {

@@ -192,6 +192,9 @@ namespace EngineInterfaceConfigNet.Tests
                 {
                     Environment.SetEnvironmentVariable("STANDIN_RUDDER_DEG", null);
                 }
+
+                // The sensor's answer to the reset is not read as the module type.
+                Select(driver, "035", Found);
             }
         }
     }

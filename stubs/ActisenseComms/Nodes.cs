@@ -130,7 +130,8 @@ namespace ActisenseComms.API
 
         /// <summary>
         /// Group functions on the module configuration: 3 reads a stored byte, 5 with field 2
-        /// stores one, and 5 with field 9 restarts the sensor.
+        /// stores one, and 5 with field 9 restarts the sensor. Each 5 is answered with a 6 that
+        /// repeats its address, field and value.
         /// </summary>
         protected override void HandleAddressed(NMEA2K.N2KMsg_s frame)
         {
@@ -139,6 +140,8 @@ namespace ActisenseComms.API
                 return;
             lock (settings)
             {
+                if (data[0] == 5 && data.Length >= 9)
+                    Send(GroupFunctionPgn, frame.Src, new byte[] { 6, data[1], data[2], data[3], 0, data[7], data[6], data[8] });
                 if (data[0] == 3)
                     Send(GroupFunctionPgn, frame.Src, new byte[] { 4, data[1], data[2], data[3], 0, data[7], 2, settings[data[7]] });
                 else if (data[0] == 5 && data[6] == 2 && data.Length >= 9)
