@@ -1095,7 +1095,7 @@ namespace EngineInterfaceConfigNet
                 // A reply for another address is dropped, and the next one is waited for.
                 Globals.MessageAvailable = false;
             }
-            // The flag is cleared so the next reply can be taken by the UPDATE handler for the
+            // The flag is cleared so the next reply can be taken by UpdatePgnList for the
             // following request.
             Globals.MessageAvailable = false;
             return value;
@@ -1106,20 +1106,20 @@ namespace EngineInterfaceConfigNet
             // The flag is cleared before sending, so the device's reply to this write is taken
             // here and not left for the next read. The result is true once that reply arrives.
             Globals.MessageAvailable = false;
-            bool TimeOut = false;
+            bool replied = false;
             SendGroupFunctionWriteEeprom(Address, Value);
             for (int i = 0; i < 50; i++)
             {
                 await Task.Delay(5);
                 if (Globals.MessageAvailable && Globals.EEpromAddress == Address)
                 {
-                    TimeOut = true;
+                    replied = true;
                     break;
                 }
                 Globals.MessageAvailable = false;
             }
             Globals.MessageAvailable = false;
-            return TimeOut;
+            return replied;
         }
 
         /// <summary>
