@@ -92,8 +92,8 @@ namespace EngineInterfaceConfigNet
             // they stay alive while the library holds them.
             RxCallback = new Callback(N2kRxCallbackHandler);
             ResponseReceivedDelegate = new Decode.Callback(ResponseReceived);
-            NMEA2K.SetRxCallback(ActiHandle, RxCallback, new IntPtr(0));
-            Decode.SetCallback(ActiHandle, ResponseReceivedDelegate, new IntPtr(0));
+            NMEA2K.SetRxCallback(ActiHandle, RxCallback, IntPtr.Zero);
+            Decode.SetCallback(ActiHandle, ResponseReceivedDelegate, IntPtr.Zero);
             Error = AComms.Open(ActiHandle, port, baudRate);
         }
 
@@ -107,7 +107,7 @@ namespace EngineInterfaceConfigNet
             // After the port is closed the receive callback is cleared, so no further frames reach
             // the form. DeviceReadyConnect is also cleared so live values stop updating.
             Error = AComms.Close(ActiHandle);
-            NMEA2K.SetRxCallback(ActiHandle, null, new IntPtr(0));
+            NMEA2K.SetRxCallback(ActiHandle, null, IntPtr.Zero);
             buttonCalibrate.Enabled = false;
             buttonReset.Enabled = false;
             Globals.DeviceReadyConnect = false;
