@@ -135,8 +135,7 @@ namespace EngineInterfaceConfigNet
                     // their own message and leave the form disconnected.
                     if (CurrentSerialPort.status == AComms.ePortEnumStatus.Available)
                     {
-                        uint port = CurrentSerialPort.port;
-                        Connect(port, baudRate);
+                        Connect(CurrentSerialPort.port, baudRate);
                         Connected = true;
                         buttonSelectDevice.Enabled = true;
                         ConnectButton.Text = "Disconnect";
@@ -215,7 +214,7 @@ namespace EngineInterfaceConfigNet
                 // The model ID is taken as 32 fixed bytes starting at offset 4 of the product
                 // information payload. Any padding bytes are kept as they are, not trimmed.
                 for (int i = 0; i < 32; i++)
-                    modelId += Convert.ToChar(Msg.Data[4 + i]).ToString();
+                    modelId += Convert.ToChar(Msg.Data[4 + i]);
 
                 string address = Msg.Src.ToString("000");
                 int index = comboBoxDeviceAddress.FindString(address);
