@@ -1034,14 +1034,13 @@ namespace EngineInterfaceConfigNet
             if (comboBoxDeviceAddress.SelectedIndex == -1)
                 return;
 
-            // 255 is the value that reaches Modultype when the device does not answer the type
-            // read in time, and 255 does not match the RFT-1 type code.
-            Globals.EEpromValue = 255;
             string selection = comboBoxDeviceAddress.SelectedItem.ToString();
             // The first three characters of an entry are the zero-padded bus address written by
             // UpdatePgnList, for example "035" gives address 35.
             Globals.SelectedDeviceAddress = Convert.ToByte(selection.Remove(3));
             buttonReset.Enabled = true;
+            // ReadByteTask gives 255 when the device does not answer the type read in time, and
+            // 255 does not match the RFT-1 type code.
             Globals.Modultype = await ReadByteTask(1);
 
             // Module type 141, read from stored address 1, is what identifies the RFT-1. Any other
